@@ -94,6 +94,7 @@ namespace UnityEngine
 		{
 			objects.Clear();
 			calls.Clear();
+			started.Clear();
 			loadedLevel = index;
 			Debug.Log("Scene loaded: " + loadedLevelName);
 		}
