@@ -59,7 +59,7 @@ namespace UnityEngine
 	public class Transform : Component
 	{
 		public Vector3 position, localScale;
-		public Quaternion rotation = Quaternion.identity;
+		public Quaternion rotation;
 		public void Translate(Vector3 translation) => position = position + translation;
 	}
 
