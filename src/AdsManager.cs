@@ -63,6 +63,7 @@ public class AdsManager : MonoBehaviour {
         // interstitial is assigned only by RequestInterstitial, so calling this before Start has
         // run hits a null field.
         interstitial.Show();
+		RequestInterstitial();
     }
 
     void RequestInterstitial()

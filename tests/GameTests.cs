@@ -31,9 +31,10 @@ public class GameTests
 		Assert.Equal(0, Shown("Chartboost"));
 		Run(0.02f);
 		ads.ShowAdMobIntertitial();
+		ads.ShowAdMobIntertitial();
 		ads.showChartboostInters();
 		ads.showAdcolonyVideoAd();
-		Assert.Equal(new[] { 1, 1, 1 }, new[] { Shown("AdMob"), Shown("Chartboost"), Shown("AdColony") });
+		Assert.Equal(new[] { 2, 1, 1 }, new[] { Shown("AdMob"), Shown("Chartboost"), Shown("AdColony") });
 	}
 
 	[Fact]
