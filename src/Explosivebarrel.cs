@@ -14,7 +14,7 @@ public class Explosivebarrel : MonoBehaviour
 
 	void Explode()
 	{
-		GameObject exp = Instantiate(oilExplosion, transform.position, Quaternion.identity) as GameObject;
+		Instantiate(oilExplosion, transform.position, Quaternion.identity);
 		gameObject.SetActive (false);
 	}
 }
