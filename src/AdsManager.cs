@@ -68,10 +68,8 @@ public class AdsManager : MonoBehaviour {
 
     void RequestInterstitial()
     {
-        string adUnitId = adMobInterstitialID;
-
         // Each call replaces the previous ad object, so only the latest request can be shown.
-        interstitial = new InterstitialAd(adUnitId);
+        interstitial = new InterstitialAd(adMobInterstitialID);
         AdRequest request = new AdRequest.Builder().Build();
         interstitial.LoadAd(request);
     }
